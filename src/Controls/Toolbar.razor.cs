@@ -91,7 +91,7 @@ public class Toolbar : ComponentBase
         AddToolButton(builder, 9, "pan", SwitchToPan, dm?.PanTool.IsActive ?? false, hasDocument, "Pan");
         AddToolButton(builder, 10, "zoomregion", SwitchToZoom, dm?.ZoomTool.IsActive ?? false, hasDocument, "Zoom");
         AddToolButton(builder, 11, "rectangle", SwitchToRectangle, dm?.RectangleTool.IsActive ?? false, hasDocument, "Rectangle");
-        AddToolButton(builder, 12, "ellipse", SwitchToEllipse, dm?.EllipseTool.IsActive ?? false, hasDocument, "Eliipse");
+        AddToolButton(builder, 12, "ellipse", SwitchToEllipse, dm?.EllipseTool.IsActive ?? false, hasDocument, "Ellipse");
         AddToolButton(builder, 13, "line", SwitchToLine, dm?.LineTool.IsActive ?? false, hasDocument, "Line");
         builder.AddMarkupContent(14, Separator);
         // Zoom menu: its label is the cached scale and its only item resets the view to 100%.
