@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components.Web;
 
 namespace Aphalina.Drawing.Blazor;
 
-public class DocumentView : ComponentBase
+public class DocumentView : ComponentBase, IDisposable
 {
     private DocumentModel? shown;
 
@@ -32,6 +32,16 @@ public class DocumentView : ComponentBase
     }
 
     private void Changed(object? sender, EventArgs args) => StateHasChanged();
+
+    /// <summary>The shown document's events leave this view once it is gone.</summary>
+    public void Dispose()
+    {
+        if (shown != null)
+        {
+            shown.CommandsUpdated -= Changed;
+            shown.ViewModel.UpdateScrollBars -= Changed;
+        }
+    }
 
     /// <summary>
     /// A drawing tool adds one element named after it at the clicked point, as an undoable edit; the

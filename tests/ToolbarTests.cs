@@ -78,7 +78,7 @@ public class ToolbarTests : BunitContext
     }
 
     [Fact]
-    public void AfterASwapTheOldDocumentNoLongerReachesTheToolbar()
+    public async Task AfterASwapTheOldDocumentNoLongerReachesTheToolbar()
     {
         var old = Open();
         var current = Open();
@@ -89,6 +89,14 @@ public class ToolbarTests : BunitContext
 
         toolbar.InvokeAsync(() => current.LineTool.IsActive = true);
         Assert.Contains("text-yellow-500", Button("Line").ClassName);
+
+        // Once disposed, the toolbar follows neither the document nor the environment.
+        var disposed = toolbar.Instance;
+        await DisposeComponentsAsync();
+        await Renderer.Dispatcher.InvokeAsync(() => current.ViewModel.ZoomTo(2));
+        Assert.Equal("100.0%", disposed.ZoomText);
+        await Renderer.Dispatcher.InvokeAsync(() => env.MainModel.DocumentModel = old);
+        Assert.Same(current, disposed.DocumentModel);
     }
 
     [Fact]

@@ -19,7 +19,7 @@ namespace BlazorAppWasm2.Controls;
 /// Toolbar bound to the current document of Env.MainModel: it follows document swaps, re-renders on
 /// command, tool and zoom changes, and routes clicks to the active document.
 /// </summary>
-public class Toolbar : ComponentBase
+public class Toolbar : ComponentBase, IDisposable
 {
     private const string Separator =
         "<span class=\"bg-gray-600\" style=\"width: 1px; height: 32px; margin: 4px;\"></span>";
@@ -38,6 +38,10 @@ public class Toolbar : ComponentBase
     /// actually changes.
     /// </summary>
     double zoom=1;
+
+    /// <summary>Handler on Env.MainModel, kept so that Dispose can detach it.</summary>
+    private PropertyChangedEventHandler? mainModelChanged;
+
     public DocumentModel? DocumentModel
     {
         get => documentModel;
@@ -166,9 +170,9 @@ public class Toolbar : ComponentBase
     protected override void OnInitialized()
     {
         base.OnInitialized();
-        // The lambda is never detached, so the environment model holds this component for its
-        // lifetime.
-        Env.MainModel.PropertyChanged+=(o, args) =>
+        // The lambda is detached in Dispose, so the environment model no longer holds this
+        // component once it is gone.
+        Env.MainModel.PropertyChanged+=mainModelChanged=(o, args) =>
         {
             if (args.PropertyName=="DocumentModel")
             {
@@ -178,6 +182,21 @@ public class Toolbar : ComponentBase
         // Picks up a document that already exists, since the event above fires only on later
         // changes.
         DocumentModel=Env.MainModel.DocumentModel;
+    }
+
+    /// <summary>
+    /// Handlers leave the environment model and the document, so neither keeps this toolbar alive
+    /// or re-renders it once it is gone.
+    /// </summary>
+    public void Dispose()
+    {
+        Env.MainModel.PropertyChanged-=mainModelChanged;
+        if(documentModel!=null)
+        {
+            documentModel.CommandsUpdated-=documentModel_CommandsUpdated;
+            documentModel.PropertyChanged-=documentModel_PropertyChanged;
+            documentModel.ViewModel.UpdateScrollBars-= documentModel_UpdateScroll;
+        }
     }
 
     /// <summary>
