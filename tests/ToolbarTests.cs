@@ -84,10 +84,10 @@ public class ToolbarTests : BunitContext
         var current = Open();
         var renders = toolbar.RenderCount;
 
-        toolbar.InvokeAsync(() => old.LineTool.IsActive = true);
+        await toolbar.InvokeAsync(() => old.LineTool.IsActive = true);
         Assert.Equal(renders, toolbar.RenderCount);
 
-        toolbar.InvokeAsync(() => current.LineTool.IsActive = true);
+        await toolbar.InvokeAsync(() => current.LineTool.IsActive = true);
         Assert.Contains("text-yellow-500", Button("Line").ClassName);
 
         // Once disposed, the toolbar follows neither the document nor the environment.
